@@ -322,7 +322,7 @@ namespace Lorlerix.FlashMagic.Data
         private void mGetADItems()
         {
             HTMLContentParserUnit objParser = new HTMLContentParserUnit();
-            FlashItemCollection myFlashItems = objParser.ParseLanderaLinks(@"http://www.ads.example/torrent_list.php");
+            FlashItemCollection myFlashItems = objParser.ParseVikaLinks(@"http://www.ads.example/torrent_list.php");
             mobjADItems = myFlashItems;
             if (myFlashItems.Count != 0) isSyncADData = true;
         }
