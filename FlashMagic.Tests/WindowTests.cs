@@ -37,7 +37,7 @@ namespace FlashMagic.Tests
 
                 ToolStrip tools = form.Controls.OfType<ToolStrip>().First(t => !(t is StatusStrip));
                 tools.Items.Cast<ToolStripItem>().Single(i => i.Text == "列表").PerformClick();
-                Assert.True(TestSupport.WaitFor(() => form.flashListView.Groups[1].Items.Count == 2));
+                Assert.True(TestSupport.WaitFor(() => form.flashListView.Groups[1].Items.Count == 2 && form.flashListView.Groups[0].Items.Count > 0));
                 Assert.True(form.flashListView.Visible && !form.flashThum.Visible);
             }
         }

@@ -29,10 +29,6 @@ namespace Lorlerix.FlashMagic
 		private System.Windows.Forms.ToolStripButton btnDownSelected;
 		private System.Windows.Forms.ToolStripButton btnDownAll;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
-		internal System.Windows.Forms.ToolStripTextBox txtSearch;
-		private System.Windows.Forms.ToolStripButton btnSearch;
-		private System.Windows.Forms.ToolStripButton btnNextPage;
-		private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
 		private System.Windows.Forms.ToolStripButton btnAbout;
 		private System.Windows.Forms.SplitContainer splitMain;
 		internal FolderBrowser folderBrowser;
@@ -43,6 +39,11 @@ namespace Lorlerix.FlashMagic
 		private System.Windows.Forms.StatusStrip statusMain;
 		internal System.Windows.Forms.ToolStripStatusLabel lblStatus;
 		private System.Windows.Forms.FolderBrowserDialog dlgFolder;
+		private System.Windows.Forms.Panel pnlSearch;
+		private System.Windows.Forms.Label lblSearch;
+		private System.Windows.Forms.TextBox txtSearch;
+		private System.Windows.Forms.Button btnSearch;
+		private System.Windows.Forms.Button btnNextPage;
 
 		public frmMain(string StartUrl)
 		{
@@ -90,10 +91,6 @@ namespace Lorlerix.FlashMagic
 			this.btnDownSelected = new System.Windows.Forms.ToolStripButton();
 			this.btnDownAll = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-			this.txtSearch = new System.Windows.Forms.ToolStripTextBox();
-			this.btnSearch = new System.Windows.Forms.ToolStripButton();
-			this.btnNextPage = new System.Windows.Forms.ToolStripButton();
-			this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
 			this.btnAbout = new System.Windows.Forms.ToolStripButton();
 			this.splitMain = new System.Windows.Forms.SplitContainer();
 			this.folderBrowser = new Lorlerix.Common.WindowsControl.FolderBrowser();
@@ -104,7 +101,13 @@ namespace Lorlerix.FlashMagic
 			this.statusMain = new System.Windows.Forms.StatusStrip();
 			this.lblStatus = new System.Windows.Forms.ToolStripStatusLabel();
 			this.dlgFolder = new System.Windows.Forms.FolderBrowserDialog();
+			this.pnlSearch = new System.Windows.Forms.Panel();
+			this.lblSearch = new System.Windows.Forms.Label();
+			this.txtSearch = new System.Windows.Forms.TextBox();
+			this.btnSearch = new System.Windows.Forms.Button();
+			this.btnNextPage = new System.Windows.Forms.Button();
 			this.toolMain.SuspendLayout();
+			this.pnlSearch.SuspendLayout();
 			this.splitMain.Panel1.SuspendLayout();
 			this.splitMain.Panel2.SuspendLayout();
 			this.splitMain.SuspendLayout();
@@ -123,10 +126,6 @@ namespace Lorlerix.FlashMagic
             this.btnDownSelected,
             this.btnDownAll,
             this.toolStripSeparator3,
-            this.txtSearch,
-            this.btnSearch,
-            this.btnNextPage,
-            this.toolStripSeparator4,
             this.btnAbout});
 			this.toolMain.Location = new System.Drawing.Point(0, 0);
 			this.toolMain.Name = "toolMain";
@@ -169,38 +168,65 @@ namespace Lorlerix.FlashMagic
 			this.btnDownAll.Text = "下载全部";
 			this.btnDownAll.Click += new System.EventHandler(this.btnDownAll_Click);
 			// 
-			// txtSearch
-			// 
-			this.txtSearch.Name = "txtSearch";
-			this.txtSearch.Size = new System.Drawing.Size(120, 25);
-			// 
-			// btnSearch
-			// 
-			this.btnSearch.Name = "btnSearch";
-			this.btnSearch.Text = "搜索";
-			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
-			// 
-			// btnNextPage
-			// 
-			this.btnNextPage.Name = "btnNextPage";
-			this.btnNextPage.Text = "下一页";
-			this.btnNextPage.Click += new System.EventHandler(this.btnNextPage_Click);
-			// 
 			// btnAbout
 			// 
 			this.btnAbout.Name = "btnAbout";
 			this.btnAbout.Text = "关于";
 			this.btnAbout.Click += new System.EventHandler(this.btnAbout_Click);
 			// 
+			// pnlSearch
+			// 
+			this.pnlSearch.Controls.Add(this.lblSearch);
+			this.pnlSearch.Controls.Add(this.txtSearch);
+			this.pnlSearch.Controls.Add(this.btnSearch);
+			this.pnlSearch.Controls.Add(this.btnNextPage);
+			this.pnlSearch.Dock = System.Windows.Forms.DockStyle.Top;
+			this.pnlSearch.Location = new System.Drawing.Point(0, 25);
+			this.pnlSearch.Name = "pnlSearch";
+			this.pnlSearch.Size = new System.Drawing.Size(792, 30);
+			this.pnlSearch.TabIndex = 3;
+			// 
+			// lblSearch
+			// 
+			this.lblSearch.Location = new System.Drawing.Point(8, 8);
+			this.lblSearch.Name = "lblSearch";
+			this.lblSearch.Size = new System.Drawing.Size(64, 16);
+			this.lblSearch.Text = "搜索Flash:";
+			// 
+			// txtSearch
+			// 
+			this.txtSearch.Location = new System.Drawing.Point(76, 4);
+			this.txtSearch.Name = "txtSearch";
+			this.txtSearch.Size = new System.Drawing.Size(200, 21);
+			this.txtSearch.TabIndex = 0;
+			// 
+			// btnSearch
+			// 
+			this.btnSearch.Location = new System.Drawing.Point(284, 3);
+			this.btnSearch.Name = "btnSearch";
+			this.btnSearch.Size = new System.Drawing.Size(64, 23);
+			this.btnSearch.TabIndex = 1;
+			this.btnSearch.Text = "搜索";
+			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+			// 
+			// btnNextPage
+			// 
+			this.btnNextPage.Location = new System.Drawing.Point(352, 3);
+			this.btnNextPage.Name = "btnNextPage";
+			this.btnNextPage.Size = new System.Drawing.Size(64, 23);
+			this.btnNextPage.TabIndex = 2;
+			this.btnNextPage.Text = "下一页";
+			this.btnNextPage.Click += new System.EventHandler(this.btnNextPage_Click);
+			// 
 			// splitMain
 			// 
 			this.splitMain.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.splitMain.Location = new System.Drawing.Point(0, 25);
+			this.splitMain.Location = new System.Drawing.Point(0, 55);
 			this.splitMain.Name = "splitMain";
 			this.splitMain.Panel1.Controls.Add(this.folderBrowser);
 			this.splitMain.Panel2.Controls.Add(this.flashThum);
 			this.splitMain.Panel2.Controls.Add(this.flashListView);
-			this.splitMain.Size = new System.Drawing.Size(792, 519);
+			this.splitMain.Size = new System.Drawing.Size(792, 489);
 			this.splitMain.SplitterDistance = 200;
 			this.splitMain.TabIndex = 1;
 			// 
@@ -272,6 +298,7 @@ namespace Lorlerix.FlashMagic
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
 			this.ClientSize = new System.Drawing.Size(792, 566);
 			this.Controls.Add(this.splitMain);
+			this.Controls.Add(this.pnlSearch);
 			this.Controls.Add(this.statusMain);
 			this.Controls.Add(this.toolMain);
 			this.Name = "frmMain";
@@ -280,6 +307,7 @@ namespace Lorlerix.FlashMagic
 			this.Shown += new System.EventHandler(this.frmMain_Shown);
 			this.toolMain.ResumeLayout(false);
 			this.toolMain.PerformLayout();
+			this.pnlSearch.ResumeLayout(false);
 			this.splitMain.Panel1.ResumeLayout(false);
 			this.splitMain.Panel2.ResumeLayout(false);
 			this.splitMain.ResumeLayout(false);

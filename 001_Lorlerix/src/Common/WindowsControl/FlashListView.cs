@@ -84,8 +84,9 @@ namespace Lorlerix.Common.WindowsControl
 			{
 				Thread thd = new Thread(new ThreadStart(DoList));
 				thd.Start();
-				// The advert thread starts only if the first thread is not yet alive at this
-				// check, and the break limits it to one start.
+				// Waits for the first thread to post its fill, so the advert rows are added after
+				// Items.Clear; the break limits the advert thread to one start.
+				thd.Join();
 				while (!thd.IsAlive)
 				{
 					thd = new Thread(new ThreadStart(DoListAD));
