@@ -31,6 +31,23 @@ namespace FlashMagic.Tests
         }
 
         [Fact]
+        public void StartWithAPageShowsItsRelativeAndAbsoluteEmbedsInTheWebFolder()
+        {
+            using (WebStandIn web = new WebStandIn())
+            {
+                web.Add("www.site.example/movies/page.html", System.Text.Encoding.UTF8.GetBytes(
+                    "<html>\n<embed src=\"a.swf?autoplay=1\" width=100>\n<img src=\"logo.gif\">\n<embed src=\"http://cdn.example/b.swf\">\n</html>\n"));
+                using (Lorlerix.FlashMagic.frmMain form = new Lorlerix.FlashMagic.frmMain("http://www.site.example/movies/page.html"))
+                {
+                    form.Show();
+                    Assert.True(TestSupport.WaitFor(() => form.flashThum.Controls.Count == 2));
+                    Assert.Equal(new[] { "http://www.site.example/movies/a.swf", "http://cdn.example/b.swf" },
+                        form.flashThum.Model.FlashItems.Cast<FlashItem>().Select(f => f.Url));
+                }
+            }
+        }
+
+        [Fact]
         public void HttpMovieIsDownloaded()
         {
             using (WebStandIn web = new WebStandIn())
