@@ -157,6 +157,12 @@ namespace AxShockwaveFlashObjects
         {
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) playTimer.Dispose();
+            base.Dispose(disposing);
+        }
+
         private void playTimer_Tick(object sender, EventArgs e)
         {
             if (frameNum < totalFrames - 1)
