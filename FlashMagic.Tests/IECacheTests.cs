@@ -43,8 +43,11 @@ namespace FlashMagic.Tests
         [Fact]
         public void CachedUrlGivesItsLocalFile()
         {
-            string cache = MakeCache("http://www.site.example/first.swf\tfirst[1].swf", "http://www.site.example/x.swf\tx[1].swf");
+            string cache = MakeCache("http://www.site.example/first.swf\tfirst[1].swf", "http://www.site.example/movies/a-longer-name.swf\ta-longer-name[1].swf");
             Assert.Equal(Path.Combine(cache, "first[1].swf"), new IECacheCapture().GetURLCacheFileName("http://www.site.example/first.swf"));
+            // an entry larger than the first one, and a URL that isn't cached
+            Assert.Equal(Path.Combine(cache, "a-longer-name[1].swf"), new IECacheCapture().GetURLCacheFileName("http://www.site.example/movies/a-longer-name.swf"));
+            Assert.Equal("", new IECacheCapture().GetURLCacheFileName("http://www.site.example/gone.swf"));
         }
     }
 }

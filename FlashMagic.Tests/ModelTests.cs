@@ -16,13 +16,13 @@ namespace FlashMagic.Tests
             string folder = TestSupport.NewFolder();
             byte[] plain = TestSupport.Swf(550, 400, 40, 24);
             File.WriteAllBytes(Path.Combine(folder, "plain.swf"), plain);
-            File.WriteAllBytes(Path.Combine(folder, "packed.swf"), TestSupport.Swf(320, 240, 300, 30, true, 8));
+            File.WriteAllBytes(Path.Combine(folder, "packed.swf"), TestSupport.Swf(320, 240, 300, 30, true, 8, 128));
 
             FlashItem item = new FlashItem(Path.Combine(folder, "plain.swf"), "plain");
             Assert.Equal(new object[] { 550, 400, 6, 24f, 40, plain.Length, false },
                 new object[] { item.Width, item.Height, item.Version, item.FrameRate, item.FrameCount, item.FileLength, item.IsCompressed });
             item = new FlashItem(Path.Combine(folder, "packed.swf"), "packed");
-            Assert.Equal(new object[] { 320, 240, 8, 30f, 300, plain.Length, true },
+            Assert.Equal(new object[] { 320, 240, 8, 30.5f, 300, plain.Length, true },
                 new object[] { item.Width, item.Height, item.Version, item.FrameRate, item.FrameCount, item.FileLength, item.IsCompressed });
         }
 
@@ -77,6 +77,25 @@ namespace FlashMagic.Tests
             Assert.Equal(new[] { "a.swf", "b.swf" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
             model.GetFlashItemsFromLocalCategory("|");
             Assert.Empty(model.FlashItems);
+
+            // a download that hangs on its server, started again from the shown "|" list
+            System.Net.Sockets.TcpListener server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            System.Net.IWebProxy proxy = System.Net.WebRequest.DefaultWebProxy;
+            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + ((System.Net.IPEndPoint)server.LocalEndpoint).Port + "/");
+            try
+            {
+                model.DownSingleFlashItem(new FlashItem("http://www.site.example/slow.swf", "slow"), target);
+                model.GetFlashItemsFromLocalCategory("|");
+                model.DownLoadAllFlash(target);
+                Assert.Equal(2, model.DownloadFlashItems.Count);
+            }
+            finally
+            {
+                server.Stop();
+                System.Net.WebRequest.DefaultWebProxy = proxy;
+            }
+            Assert.True(TestSupport.WaitFor(() => { lock (completed) return failed.Count == 3; }));
         }
 
         [Fact]

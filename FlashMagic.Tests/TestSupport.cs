@@ -21,7 +21,7 @@ namespace FlashMagic.Tests
         }
 
         /// <summary>A .swf with a 15-bit RECT of width x height pixels; CWS when compressed.</summary>
-        public static byte[] Swf(int width, int height, int frames, int rate = 12, bool compressed = false, int version = 6)
+        public static byte[] Swf(int width, int height, int frames, int rate = 12, bool compressed = false, int version = 6, int rateFraction = 0)
         {
             string bits = Convert.ToString(15, 2).PadLeft(5, '0');
             foreach (int v in new[] { 0, width * 20, 0, height * 20 })
@@ -30,7 +30,7 @@ namespace FlashMagic.Tests
             MemoryStream body = new MemoryStream();
             for (int i = 0; i < bits.Length; i += 8)
                 body.WriteByte(Convert.ToByte(bits.Substring(i, 8), 2));
-            body.Write(new byte[] { 0, (byte)rate, (byte)frames, (byte)(frames >> 8), 0x40, 0, 0, 0 }, 0, 8);
+            body.Write(new byte[] { (byte)rateFraction, (byte)rate, (byte)frames, (byte)(frames >> 8), 0x40, 0, 0, 0 }, 0, 8);
             byte[] plain = body.ToArray();
             MemoryStream swf = new MemoryStream();
             swf.Write(System.Text.Encoding.ASCII.GetBytes(compressed ? "CWS" : "FWS"), 0, 3);

@@ -20,13 +20,14 @@ namespace FlashMagic.Tests
         [Fact]
         public void LinksAreResolvedAgainstThePageWithoutTheirQuery()
         {
-            string page = "<a href=\"/root.html\">r</a>\n<a href=\"../up.html\">u</a>\n<a href=\"plain.html?x=1\">p</a>\n<a href=\"http://other.example/abs.html?q=2\">a</a>\n";
+            string page = "<a href=\"/root.html\">r</a> <a href=\"../up.html\">u</a>\n<a href=\"plain.html?x=1\">p</a>\n<a href=\"http://other.example/abs.html?q=2\">a</a> <a href=\"https://safe.example/s.html\">s</a>\n";
             ArrayList links = new HTMLContentParserUnit().ParseHTMLLinks(page, "http://www.site.example/dir/sub/page.html");
             Assert.Equal(new[] {
                 "http://www.site.example/root.html",
                 "http://www.site.example/dir/up.html",
                 "http://www.site.example/dir/sub/plain.html",
-                "http://other.example/abs.html" }, links.ToArray());
+                "http://other.example/abs.html",
+                "https://safe.example/s.html" }, links.ToArray());
         }
 
         [Fact]

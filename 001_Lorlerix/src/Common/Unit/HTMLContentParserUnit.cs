@@ -36,6 +36,7 @@ namespace Lorlerix.Common.Unit
 				StreamReader objSR = new StreamReader( objStream, System.Text.Encoding.Default );
 				//从流对象返回一个HTML内容字符串
 				sHTMLContent = objSR.ReadToEnd();
+				objResp.Close();
 				return sHTMLContent;
 			}
 			catch(Exception ex)
@@ -55,6 +56,7 @@ namespace Lorlerix.Common.Unit
 				StreamReader objSR = new StreamReader( objStream, System.Text.Encoding.UTF8 );
 				//从流对象返回一个HTML内容字符串
 				sHTMLContent = objSR.ReadToEnd();
+				objResp.Close();
 				return sHTMLContent;
 			}
 			catch(Exception ex)
@@ -77,7 +79,7 @@ namespace Lorlerix.Common.Unit
 			FlashItemCollection fClt=new FlashItemCollection();
 			while (m.Success)
 			{
-				if(m.Groups["Furl"].ToString().ToLower().IndexOf("http://")==-1)
+				if(m.Groups["Furl"].ToString().ToLower().IndexOf("http://")==-1 && m.Groups["Furl"].ToString().ToLower().IndexOf("https://")==-1)
 				{
 					m=m.NextMatch();
 					continue;
@@ -86,9 +88,14 @@ namespace Lorlerix.Common.Unit
 				string tFName;
 				string HttpUrl="http://202.108.23.172/m?ct=134217728&tn=baidusg&word=," + tFurl + ",,[]&lm=16777216";
 				string pHTMLContent = GetHTMLContent(HttpUrl);
-				// ParsebaiduFlashLinks always returns one entry, so index 0 is the first href
-				// found on that page.
+				// ParsebaiduFlashLinks returns the first href found on that page, or nothing when
+				// the page has none; that result is skipped.
 				ArrayList fArray = ParsebaiduFlashLinks(pHTMLContent,sURL);
+				if(fArray.Count==0)
+				{
+					m=m.NextMatch();
+					continue;
+				}
 				tFurl = fArray[0].ToString();
 				tFName = m.Groups["FName"].ToString();
 				FlashItem fItem=new FlashItem(tFurl,tFName);
@@ -103,13 +110,16 @@ namespace Lorlerix.Common.Unit
 		{
 			Regex r;
 			//构造一个正式表达试匹配实例
-			r = new Regex("a.*href\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>\\S+))",RegexOptions.IgnoreCase | RegexOptions.Compiled );
+			r = new Regex("a.*?href\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>\\S+))",RegexOptions.IgnoreCase | RegexOptions.Compiled );
 			Match m ;
 			//得到HTML匹配对象
 			m = r.Match(sHTMLContent);
 			ArrayList ht = new ArrayList();
+			if(m.Success)
+			{
 				string tempURL = ProcessURL(m.Groups[1].ToString(),sURL);
 				ht.Add(tempURL);
+			}
 			return ht;
 		}
 		public FlashItemCollection ParseVikaLinks(string sURL)
@@ -156,7 +166,7 @@ namespace Lorlerix.Common.Unit
 		{
 			Regex r;
 			//构造一个正式表达试匹配实例
-			r = new Regex("a.*href\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>\\S+))",RegexOptions.IgnoreCase | RegexOptions.Compiled );
+			r = new Regex("a.*?href\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>\\S+))",RegexOptions.IgnoreCase | RegexOptions.Compiled );
 			Match m ;
 			//得到HTML匹配对象
 			m = r.Match(sHTMLContent);
@@ -179,7 +189,7 @@ namespace Lorlerix.Common.Unit
 		{
 			Regex r;
 			//构造一个正式表达试匹配实例
-			r = new Regex("img.*src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>\\S+))",RegexOptions.IgnoreCase | RegexOptions.Compiled );
+			r = new Regex("img.*?src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>\\S+))",RegexOptions.IgnoreCase | RegexOptions.Compiled );
 			Match m ;
 			//得到HTML匹配对象
 			m = r.Match(sHTMLContent);
@@ -198,7 +208,7 @@ namespace Lorlerix.Common.Unit
 			Regex r;
 			// Group 1 stops at the closing quote or at '>', and only values ending in "js" are
 			// kept.
-			r = new Regex("script.+src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>[^>]*)>)" ,RegexOptions.IgnoreCase | RegexOptions.Compiled );
+			r = new Regex("script.+?src\\s*=\\s*(?:\"(?<1>[^\"]*)\"|(?<1>[^>]*)>)" ,RegexOptions.IgnoreCase | RegexOptions.Compiled );
 			Match m;
 			m = r.Match(sHTMLContent);
 			ArrayList ht = new ArrayList();
@@ -248,7 +258,7 @@ namespace Lorlerix.Common.Unit
 			{sInput = sInput.Substring(0 , sInput.IndexOf("?"));}//删除?部分
 			sURL = sURL.Substring(0 , sURL.LastIndexOf("/")+1 );
 			sInput = sInput.Replace("'","");
-			if( sInput.IndexOf("http://")< 0)	
+			if( sInput.IndexOf("http://")< 0 && sInput.IndexOf("https://")< 0)	
 			{
 				if(sInput.StartsWith("/"))
 				{return GetURLDomainName(sURL) + sInput;}

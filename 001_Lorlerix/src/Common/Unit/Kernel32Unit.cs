@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace Lorlerix.Common.Unit
 {
@@ -9,9 +10,9 @@ namespace Lorlerix.Common.Unit
        // 用于设置 Unicode 或自动调整自定义数据, 并在 Microsoft 
        //  视窗 NT 中设置错误函数 GetLastError 返回值
         private static extern  int GetVolumeInformation(string lpRootPathName,
-        string lpVolumeNameBuffer,int nVolumeNameSize,
+        StringBuilder lpVolumeNameBuffer,int nVolumeNameSize,
         ref int lpVolumeSerialNumber,int lpMaximumComponentLength,
-        int lpFileSystemFlags,string lpFileSystemNameBuffer,
+        int lpFileSystemFlags,StringBuilder lpFileSystemNameBuffer,
         int nFileSystemNameSize);
 
         /// <summary>
@@ -21,14 +22,11 @@ namespace Lorlerix.Common.Unit
         public static string GetVolumeInformation(string RootPathName)
         {
             int VolSerialNumber=0;
-            string VolLabelBuff=new string('\0',255);
-            string VolFileSysNameBuff=new string('\0',255);
+            StringBuilder VolLabelBuff=new StringBuilder(255);
+            StringBuilder VolFileSysNameBuff=new StringBuilder(255);
             GetVolumeInformation(RootPathName,VolLabelBuff,255,
                 ref VolSerialNumber,0,0,VolFileSysNameBuff,255);
-            VolLabelBuff=VolLabelBuff.Substring(0,VolLabelBuff.IndexOf('\0'));
-            VolFileSysNameBuff=VolFileSysNameBuff.
-                Substring(0,VolFileSysNameBuff.IndexOf('\0'));
-            return VolLabelBuff;
+            return VolLabelBuff.ToString();
         }
 	}
 }

@@ -143,6 +143,8 @@ namespace Lorlerix.Common.WindowsControl
 			this.BeginUpdate();
 			Items.Clear();
 			ListViewItem item1;
+			// Download threads remove finished items from the "|" list under this lock.
+			lock (mModel.FlashItems)
 			foreach (FlashItem item in mModel.FlashItems)
 			{
 				item1 = Items.Add(item.Name);

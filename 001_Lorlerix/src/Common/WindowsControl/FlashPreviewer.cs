@@ -281,9 +281,7 @@ namespace Lorlerix.Common.WindowsControl
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 			this.m_chkCheck.Visible=m_ShowSelectCheck;
-			// The designer code already subscribes this handler, so it runs twice for each
-			// ready-state change.
-			this.m_flash.OnReadyStateChange+=new AxShockwaveFlashObjects._IShockwaveFlashEvents_OnReadyStateChangeEventHandler(m_flash_OnReadyStateChange);
+			// OnReadyStateChange is subscribed once, by the designer code.
 			
 		}
 
@@ -1380,6 +1378,7 @@ namespace Lorlerix.Common.WindowsControl
 			{
 				image.Save(saveFileDialog1.FileName,ImageFormat.Jpeg);
 			}
+			image.Dispose();
 			PlayFlash();
             
 		}

@@ -84,12 +84,13 @@ namespace Lorlerix.Common.WindowsControl
         void FillFlashItems()
         {
 
-            // Clearing without EmptyFlashPlayer leaves the old previewers' Flash players
-            // undisposed; ClearFlashPlayer does both.
-            Controls.Clear();
+            // ClearFlashPlayer empties and disposes the old previewers and their Flash players.
+            ClearFlashPlayer();
             FlashPreviewer obj;
             FlashItem objFlashItem;
             int i;
+            // Download threads remove finished items from the "|" list under this lock.
+            lock (mModel.FlashItems)
             for (i = 0; i < mModel.FlashItems.Count; i++)
             {
                objFlashItem=mModel.FlashItems[i];
@@ -135,7 +136,8 @@ namespace Lorlerix.Common.WindowsControl
             {
                 ((FlashPreviewer)item).EmptyFlashPlayer();
             }
-            Controls.Clear();
+            // Disposing a previewer also removes it from Controls.
+            while (Controls.Count > 0) Controls[0].Dispose();
         }
 
         #endregion

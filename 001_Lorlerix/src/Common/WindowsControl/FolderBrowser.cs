@@ -149,7 +149,7 @@ namespace Lorlerix.Common.WindowsControl
 			string desktop=Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 			TreeNode TN= GetAllChildrenNode(desktop);
 			int l;
-			if (TN.Nodes.Count>0)
+			if (TN!=null && TN.Nodes.Count>0)
 			{
 				for ( l=0;l<TN.Nodes.Count;l++)
 				{
@@ -212,7 +212,8 @@ namespace Lorlerix.Common.WindowsControl
             TreeNode TN = new TreeNode();
             TN = GetAllChildrenNode(e.Node.Tag.ToString());
 
-            for (int i = 0; i < TN.Nodes.Count; i++)
+            // GetAllChildrenNode gives null when the folder can't be read any more.
+            for (int i = 0; TN != null && i < TN.Nodes.Count; i++)
             {
 
                 e.Node.Nodes.Add(TN.Nodes[i]);
@@ -509,7 +510,7 @@ namespace Lorlerix.Common.WindowsControl
 
 		private void 新建文件夹ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			CreateCategory frm=new CreateCategory();
+			using (CreateCategory frm=new CreateCategory())
 			if (frm.ShowDialog()==DialogResult.OK)
 			{
 				// CreateDirectory accepts an existing folder silently, so this check is what warns
@@ -530,9 +531,9 @@ namespace Lorlerix.Common.WindowsControl
 		{
 			if(MessageBox.Show("确定要删除此文件夹吗?","FlashDown",MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.Yes)
 			{
-				// SelectedPath is the category's full path set by AfterSelect. Directory.Delete
-				// without recursion throws IOException if the folder holds anything.
-				Directory.Delete(SelectedPath);
+				// SelectedPath is the category's full path set by AfterSelect; the movies in it
+				// are deleted with it.
+				Directory.Delete(SelectedPath, true);
 				RefreshCustomTree();
 			}
 		}
@@ -540,8 +541,13 @@ namespace Lorlerix.Common.WindowsControl
 		private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// New is offered only on the library root and delete only on its descendants (FullPath
-			// starting "FlashDown库\" with the default separator). This needs a selected node.
-			if (tvwFolder.SelectedNode.Text=="FlashDown库")
+			// starting "FlashDown库\" with the default separator). Without a selected node
+			// there is nothing to offer.
+			if (tvwFolder.SelectedNode==null)
+			{
+				e.Cancel=true;
+			}
+			else if (tvwFolder.SelectedNode.Text=="FlashDown库")
 			{
 				新建文件夹ToolStripMenuItem.Enabled=true;
 				删除文件夹ToolStripMenuItem.Enabled=false;

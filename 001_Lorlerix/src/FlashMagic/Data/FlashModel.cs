@@ -56,7 +56,7 @@ namespace Lorlerix.FlashMagic.Data
         /// <param name="FlashUrl">Flash链接</param>
         public void OpenFlashWebSite(String FlashUrl)
         {
-            if (FlashUrl.ToLower().IndexOf("http://") == -1) return;
+            if (FlashUrl.ToLower().IndexOf("http://") == -1 && FlashUrl.ToLower().IndexOf("https://") == -1) return;
             HTMLContentParserUnit ContentUnit = new HTMLContentParserUnit();
             String WebSite = ContentUnit.GetURLDomainName(FlashUrl);
             System.Diagnostics.Process.Start(WebSite);
@@ -155,7 +155,11 @@ namespace Lorlerix.FlashMagic.Data
         public void DownLoadAllFlash(String LocationPath)
         {
             //循环下载全部
-            foreach (FlashItem objFlashItem in mFlashItems)
+            // A copy is enumerated: while the "|" source is shown, mFlashItems is the download
+            // list that DownSingleFlashItem adds to.
+            System.Collections.ArrayList items;
+            lock (mDownloadItems) items = new System.Collections.ArrayList(mFlashItems);
+            foreach (FlashItem objFlashItem in items)
             {                
                 DownSingleFlashItem(objFlashItem, LocationPath);
             }
@@ -173,8 +177,8 @@ namespace Lorlerix.FlashMagic.Data
             objFile.DownloadComplete += new FlashItemDownloadCompleteHandler(objFile_DownloadComplete);
             objFile.DownloadError += new FlashItemDownloadCompleteHandler(objFile_DownloadError);
             // Recorded before the thread starts so the completion or error handler can find the
-            // item by key.
-            mDownloadItems.Add(vMedia);
+            // item by key. The download threads remove from this list, so it is locked.
+            lock (mDownloadItems) mDownloadItems.Add(vMedia);
             // One thread per item with no limit, so downloading a large selection starts that many
             // concurrent downloads.
             Thread objThread = new Thread(new ThreadStart(objFile.StartDown));
@@ -278,7 +282,9 @@ namespace Lorlerix.FlashMagic.Data
         public void DownLoadSelectedFlash(String LocationPath)
         {
             //循环下载选定
-            foreach (FlashItem objFlashItem in mFlashItems)
+            System.Collections.ArrayList items;
+            lock (mDownloadItems) items = new System.Collections.ArrayList(mFlashItems);
+            foreach (FlashItem objFlashItem in items)
             {                        
                 if(objFlashItem.IsSelected)
                       DownSingleFlashItem(objFlashItem, LocationPath);                        
@@ -370,16 +376,21 @@ namespace Lorlerix.FlashMagic.Data
         /// <param name="Checked"></param>
         public void ChangeFlashItemsState(Boolean Checked)
         {
-            foreach (FlashItem objFlashItem in FlashItems)
-                objFlashItem.IsSelected = Checked;            
+            lock (mDownloadItems)
+                foreach (FlashItem objFlashItem in FlashItems)
+                    objFlashItem.IsSelected = Checked;            
         }
 
         private void objFile_DownloadComplete(object sender, FlashItemDownloadCompleteArguments e)
         {
             // These handlers run on the download thread, so FlashItemsChanged and the download
             // events are raised off the UI thread.
-            FlashItem objFlashItem = mDownloadItems.FindItem(e.FlashItemKey);
-            mDownloadItems.Remove(objFlashItem);
+            FlashItem objFlashItem;
+            lock (mDownloadItems)
+            {
+                objFlashItem = mDownloadItems.FindItem(e.FlashItemKey);
+                mDownloadItems.Remove(objFlashItem);
+            }
             // A reference check, true only while the "|" source is shown, so the view redraws
             // without the finished item.
             if (mDownloadItems == mFlashItems)
@@ -390,8 +401,12 @@ namespace Lorlerix.FlashMagic.Data
 
         private void objFile_DownloadError(object sender, FlashItemDownloadCompleteArguments e)
         {
-            FlashItem objFlashItem = mDownloadItems.FindItem(e.FlashItemKey);
-            mDownloadItems.Remove(objFlashItem);
+            FlashItem objFlashItem;
+            lock (mDownloadItems)
+            {
+                objFlashItem = mDownloadItems.FindItem(e.FlashItemKey);
+                mDownloadItems.Remove(objFlashItem);
+            }
             if (mDownloadItems == mFlashItems)
                 OnFlashItemsChanged(); 
             OnDownloadError(new FlashItemFocusChangedEventArguments(objFlashItem));

@@ -111,7 +111,7 @@ namespace Lorlerix.FlashMagic.Definition
 			if(doAnaly) return;
             Stream st;
 			long dataLength = 0;  
-            if(filename.ToLower().IndexOf("http://")==-1)
+            if(filename.ToLower().IndexOf("http://")==-1 && filename.ToLower().IndexOf("https://")==-1)
             {
                 if(!File.Exists(filename)) throw new System.IO.FileNotFoundException(filename);
                 st=new FileStream(filename,FileMode.Open,FileAccess.Read,FileShare.ReadWrite);
@@ -203,10 +203,10 @@ namespace Lorlerix.FlashMagic.Definition
 				reader.BaseStream.Seek(-1,SeekOrigin.Current);
 				rectdata = reader.ReadBytes(lenRectInByte);  
  
-                // Frame rate is 8.8 fixed point with the fraction byte first; arguments are
-                // evaluated left to right, so {0} is the fraction and {1} the whole part. For
-                // example, bytes 0,24 give "24.0".
-                frameRate   = float.Parse(string.Format("{1}.{0}",reader.ReadByte(),reader.ReadByte()));
+                // Frame rate is 8.8 fixed point with the fraction byte first; operands are
+                // evaluated left to right, so the first byte is the fraction in 256ths and the
+                // second the whole part. For example, bytes 128,24 give 24.5.
+                frameRate   = reader.ReadByte()/256f + reader.ReadByte();
 				frameCount  = Convert.ToInt32(reader.ReadInt16());   
 				BitArray bitArray  = new BitArray(rectdata);
 		        bool []nb=new bool[bitArray.Length];

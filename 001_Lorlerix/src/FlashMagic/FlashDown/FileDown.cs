@@ -51,7 +51,7 @@ namespace Lorlerix.FlashMagic.FlashDown
 		{
             try
             {
-                if(Url.ToLower().IndexOf("http://")==-1)
+                if(Url.ToLower().IndexOf("http://")==-1 && Url.ToLower().IndexOf("https://")==-1)
                 {
                     File.Copy(Url,Path);
                 }

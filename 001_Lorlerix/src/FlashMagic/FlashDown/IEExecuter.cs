@@ -32,7 +32,7 @@ namespace Lorlerix.FlashMagic.FlashDown
 		public string GetSetUpPath()
 		{
 			// OpenSubKey returns null when the key is absent, so the next line then throws.
-			RegistryKey rkSetup = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\PelvaLia\FlashMagic" );
+			using (RegistryKey rkSetup = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\PelvaLia\FlashMagic" ))
 			// Reads the key's default (unnamed) value, which holds the install folder.
 			return rkSetup.GetValue("").ToString();
 		}
@@ -52,6 +52,7 @@ namespace Lorlerix.FlashMagic.FlashDown
 			int value = 0x0400;
 			flash.SetValue("Compatibility Flags", value);
 			flash.Close();
+			activeXCompatibility.Close();
 		}
 
 		/// <summary>

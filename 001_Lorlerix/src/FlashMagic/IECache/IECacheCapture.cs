@@ -183,24 +183,33 @@ namespace Lorlerix.FlashMagic.IECache
         // 分配指针空间
         int buffsize = CacheEntryInfoBufferSize;
 
-        // The buffer is sized from the first enumerated entry, and that size is then passed to
-        // GetUrlCacheEntryInfo for the requested URL.
+        // The buffer is sized from the first enumerated entry; when the requested URL's entry
+        // needs more, the failed call gives that size and the buffer is grown for a second call.
         IntPtr buffer = Marshal.AllocHGlobal(buffsize);
 
-        GetUrlCacheEntryInfo(URL,buffer, ref CacheEntryInfoBufferSize);
+        if (!GetUrlCacheEntryInfo(URL,buffer, ref CacheEntryInfoBufferSize))
+        {
+            if (CacheEntryInfoBufferSize > buffsize)
+                buffer = Marshal.ReAllocHGlobal(buffer, (IntPtr)CacheEntryInfoBufferSize);
+            if (CacheEntryInfoBufferSize <= buffsize || !GetUrlCacheEntryInfo(URL, buffer, ref CacheEntryInfoBufferSize))
+            {
+                // The URL is not in the cache.
+                Marshal.FreeHGlobal(buffer);
+                return FileName;
+            }
+        }
         //  lpCacheEntryInfo:缓存条目的相关信息     lpdwCacheEntryInfoBufferSize:缓存条目信息的长度
         //从指针还原指定类型的结构体
         try
         {
             INTERNET_CACHE_ENTRY_INFO gg = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer,typeof(INTERNET_CACHE_ENTRY_INFO));
             
-            // Each decoding is tried in turn, and the first result containing "Temporary Internet
-            // Files" is kept; if none matches, the Unicode read at the end is returned.
+            // Each decoding of the plain string is tried in turn, and the first result containing
+            // "Temporary Internet Files" is kept; if none matches, the Unicode read at the end is
+            // returned.
             FileName =Marshal.PtrToStringAuto(gg.lpszLocalFileName);
             if(FileName.IndexOf("Temporary Internet Files")==-1)      
                 FileName =Marshal.PtrToStringAnsi(gg.lpszLocalFileName);
-            if(FileName.IndexOf("Temporary Internet Files")==-1)
-                FileName =    Marshal.PtrToStringBSTR(gg.lpszLocalFileName);
             if(FileName.IndexOf("Temporary Internet Files")==-1)
                 FileName =    Marshal.PtrToStringUni(gg.lpszLocalFileName);
         }

@@ -26,11 +26,17 @@ namespace Lorlerix.FlashMagic.Common.Unit
 			// FileMode.Open throws if the file does not exist, so callers must handle a missing
 			// settings file.
 			FileStream fs=new FileStream(FileName,FileMode.Open);					
-			XmlSerializer xs=new XmlSerializer(typeof(FlashMagicConfig));
-			// Returns object, so callers must cast the result to FlashMagicConfig.
-			object obj=xs.Deserialize(fs);	
-			fs.Close();
-			return obj;
+			try
+			{
+				XmlSerializer xs=new XmlSerializer(typeof(FlashMagicConfig));
+				// Returns object, so callers must cast the result to FlashMagicConfig.
+				object obj=xs.Deserialize(fs);	
+				return obj;
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 
 		/// <summary>
@@ -41,9 +47,15 @@ namespace Lorlerix.FlashMagic.Common.Unit
 			// FileMode.Create truncates an existing file, so the previous settings are replaced in
 			// full.
 			FileStream fs=new FileStream(FileName,FileMode.Create);			
-			XmlSerializer xs=new XmlSerializer(typeof(FlashMagicConfig));
-			xs.Serialize(fs,o);
-			fs.Close();
+			try
+			{
+				XmlSerializer xs=new XmlSerializer(typeof(FlashMagicConfig));
+				xs.Serialize(fs,o);
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 	}
 }
