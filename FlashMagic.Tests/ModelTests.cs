@@ -87,7 +87,7 @@ namespace FlashMagic.Tests
             {
                 model.DownSingleFlashItem(new FlashItem("http://www.site.example/slow.swf", "slow"), target);
                 model.GetFlashItemsFromLocalCategory("|");
-                model.DownLoadAllFlash(target);
+                model.DownLoadAllFlash(TestSupport.NewFolder());
                 Assert.Equal(2, model.DownloadFlashItems.Count);
             }
             finally
