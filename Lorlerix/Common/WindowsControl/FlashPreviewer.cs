@@ -177,8 +177,7 @@ namespace Lorlerix.Common.WindowsControl
 		/// </summary>
 		private string ConvertFrameNumToTime(int FrameNum)
 		{
-			TimeSpan ts=new TimeSpan();
-			ts=new TimeSpan(0,0,(int)(FrameNum/this.ReferFlashItem.FrameRate));
+			TimeSpan ts=new TimeSpan(0,0,(int)(FrameNum/this.ReferFlashItem.FrameRate));
 			return ts.ToString();
 		}
 		/// <summary>
@@ -713,7 +712,7 @@ namespace Lorlerix.Common.WindowsControl
 			this.播放ToolStripMenuItem.Name = "播放ToolStripMenuItem";
 			this.播放ToolStripMenuItem.Size = new System.Drawing.Size(268, 22);
 			this.播放ToolStripMenuItem.Text = "播放";
-			this.播放ToolStripMenuItem.Click += new System.EventHandler(this.lsdfjToolStripMenuItem_Click);
+			this.播放ToolStripMenuItem.Click += new System.EventHandler(this.播放ToolStripMenuItem_Click);
 			// 
 			// toolStripSeparator6
 			// 
@@ -727,7 +726,7 @@ namespace Lorlerix.Common.WindowsControl
 			this.循环ToolStripMenuItem.Name = "循环ToolStripMenuItem";
 			this.循环ToolStripMenuItem.Size = new System.Drawing.Size(268, 22);
 			this.循环ToolStripMenuItem.Text = "循环";
-			this.循环ToolStripMenuItem.Click += new System.EventHandler(this.dsfdsfToolStripMenuItem_Click);
+			this.循环ToolStripMenuItem.Click += new System.EventHandler(this.循环ToolStripMenuItem_Click);
 			// 
 			// 自动播放跳过Flash影片中的暂停ToolStripMenuItem
 			// 
@@ -1251,7 +1250,7 @@ namespace Lorlerix.Common.WindowsControl
 		/// The play state is read from toolBarButton1.Tag, so every path that starts or stops the
 		/// player must keep that Tag updated.
 		/// </summary>
-		private void PlanOrStop()
+		private void PlayOrStop()
 		{
 			if (toolBarButton1.Tag.ToString()=="1")
 			{
@@ -1337,9 +1336,9 @@ namespace Lorlerix.Common.WindowsControl
 			switch (e.Button.Tag.ToString())
 			{
 				case "1":
-					PlanOrStop();break;
+					PlayOrStop();break;
 				case "2":
-					PlanOrStop();break;
+					PlayOrStop();break;
 				case "3":
 					GotoEnd();break;
 				case "4":
@@ -1639,15 +1638,15 @@ namespace Lorlerix.Common.WindowsControl
 			lblTime.Text=ConvertFrameNumToTime(Slide.Value)+" / "+ConvertFrameNumToTime(m_flash.TotalFrames)+" ";
 		}
 		#region Menus
-		private void dsfdsfToolStripMenuItem_Click(object sender, System.EventArgs e)
+		private void 循环ToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			this.m_flash.Loop= !this.m_flash.Loop;
 			循环ToolStripMenuItem.Checked=m_flash.Loop;
 		}
 
-		private void lsdfjToolStripMenuItem_Click(object sender, System.EventArgs e)
+		private void 播放ToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			PlanOrStop();
+			PlayOrStop();
 		}
 
 		private void 自动播放跳过Flash影片中的暂停ToolStripMenuItem_Click(object sender, System.EventArgs e)
