@@ -135,7 +135,7 @@ namespace Lorlerix.FlashMagic.Definition
 				string header = new string(reader.ReadChars(3));
 				if(header!="FWS" && header!="CWS")return;
 				isCompressed = (header=="CWS");
-				version = Convert.ToInt32(reader.ReadByte());   
+				version = reader.ReadByte();   
 				fileLength  = reader.ReadInt32(); 
 				const int HEADER_DATA=8; 
 				byte[] mainData = new byte[(int)dataLength-HEADER_DATA];
@@ -207,7 +207,7 @@ namespace Lorlerix.FlashMagic.Definition
                 // evaluated left to right, so the first byte is the fraction in 256ths and the
                 // second the whole part. For example, bytes 128,24 give 24.5.
                 frameRate   = reader.ReadByte()/256f + reader.ReadByte();
-				frameCount  = Convert.ToInt32(reader.ReadInt16());   
+				frameCount  = reader.ReadInt16();   
 				BitArray bitArray  = new BitArray(rectdata);
 		        bool []nb=new bool[bitArray.Length];
 				// BitArray puts the lowest bit first within each byte; this loop mirrors each byte
@@ -230,10 +230,10 @@ namespace Lorlerix.FlashMagic.Definition
 				string tempStr = sBuilder.ToString();
 					
 				//process the rect data
-				string Xmin = tempStr.Substring((nbits+5),nbits);
-				string Ymin = tempStr.Substring((3*nbits+5),nbits);
-				width       = Convert.ToInt32(BinaryToInt64(Xmin)/20);
-				height      = Convert.ToInt32(BinaryToInt64(Ymin)/20);
+				string Xmax = tempStr.Substring((nbits+5),nbits);
+				string Ymax = tempStr.Substring((3*nbits+5),nbits);
+				width       = Convert.ToInt32(BinaryToInt64(Xmax)/20);
+				height      = Convert.ToInt32(BinaryToInt64(Ymax)/20);
 			}
 			finally
 			{
