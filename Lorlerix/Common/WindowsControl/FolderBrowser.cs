@@ -19,8 +19,7 @@ namespace Lorlerix.Common.WindowsControl
 		System.Windows.Forms.TreeView tvwFolder;
 		System.ComponentModel.IContainer components;
 		/// <summary>
-		/// Library root. internalRefreshCustomTree builds the same path inline, so both must change
-		/// together.
+		/// Library root: each subfolder is one category under the FlashDown库 node.
 		/// </summary>
 		private string DataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\FlashDownSettings";
 		private System.Windows.Forms.ImageList imageFolder;
@@ -73,18 +72,18 @@ namespace Lorlerix.Common.WindowsControl
 		{
 			// Nodes[2] is the library root only because of the insertion order in CreatTree;
 			// adding or reordering roots breaks this index.
-			tvMyTreeView.Nodes[2].Nodes.Clear(); ;
+			tvMyTreeView.Nodes[2].Nodes.Clear();
 			// Creating the folder first keeps GetDirectories from throwing on first run.
-			if(!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\FlashDownSettings"))
+			if(!Directory.Exists(DataPath))
 			{
-				Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\FlashDownSettings");
+				Directory.CreateDirectory(DataPath);
 			}
 			
 			TreeNode tnChild;
 			string strChildPath;
 			string[] strChildPaths;
 
-			string[] FlashDataPathList = Directory.GetDirectories(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\FlashDownSettings");
+			string[] FlashDataPathList = Directory.GetDirectories(DataPath);
 
 			for (int i = 0; i < FlashDataPathList.Length; i++)
 			{
@@ -111,8 +110,8 @@ namespace Lorlerix.Common.WindowsControl
 			internalRefreshCustomTree(tvMyTreeView);
 			TreeNode  t = new TreeNode(); 
 			t.Text="桌面";
-			t.ImageIndex=2;
-			t.SelectedImageIndex=2;
+			t.ImageIndex=(int)FolderIconType.DeskTop;
+			t.SelectedImageIndex=(int)FolderIconType.DeskTop;
 			t.Tag="?"+Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 			tvMyTreeView.Nodes.Add(t); 
 			tvMyTreeView.Nodes.Add("IE缓存虚拟文件夹").Tag="?<";
@@ -153,7 +152,7 @@ namespace Lorlerix.Common.WindowsControl
 			{
 				for ( l=0;l<TN.Nodes.Count;l++)
 				{
-					if( !BoolGetAllChildrenNode(TN.Nodes[l].Text))
+					if( !IsFilteredFolder(TN.Nodes[l].Text))
 					{
 						tvMyTreeView.Nodes[3].Nodes.Add(TN.Nodes[l]);
 					}
@@ -175,8 +174,8 @@ namespace Lorlerix.Common.WindowsControl
 						// tag keeps the raw root with no "?", so drives load lazily.
 						tn.Text=Kernel32Unit.GetVolumeInformation(Drivers[l])+ "("+Drivers[l].Substring(0,1)+")";
 						tn.Tag=Drivers[l];
-						tn.ImageIndex=5;
-						tn.SelectedImageIndex=5;
+						tn.ImageIndex=(int)FolderIconType.Drive;
+						tn.SelectedImageIndex=(int)FolderIconType.Drive;
 						tvMyTreeView.Nodes[3].Nodes[1].Nodes.Add(tn);
 					}
 				}
@@ -187,7 +186,7 @@ namespace Lorlerix.Common.WindowsControl
 			{
 				for ( l=0;l<MyTN2N.Nodes.Count;l++)
 				{
-					if( !BoolGetAllChildrenNode(MyTN2N.Nodes[l].Text))
+					if( !IsFilteredFolder(MyTN2N.Nodes[l].Text))
 					{
 						tvMyTreeView.Nodes[3].Nodes[0].Nodes.Add(MyTN2N.Nodes[l]);
 					}
@@ -209,8 +208,7 @@ namespace Lorlerix.Common.WindowsControl
             // children, giving the next level its expand buttons.
             e.Node.Nodes.Clear();
 
-            TreeNode TN = new TreeNode();
-            TN = GetAllChildrenNode(e.Node.Tag.ToString());
+            TreeNode TN = GetAllChildrenNode(e.Node.Tag.ToString());
 
             // GetAllChildrenNode gives null when the folder can't be read any more.
             for (int i = 0; TN != null && i < TN.Nodes.Count; i++)
@@ -255,7 +253,7 @@ namespace Lorlerix.Common.WindowsControl
 		{
 				try
 				{
-					string[] dirs = Directory.GetDirectories(drive);
+					Directory.GetDirectories(drive);
 					return true;
 				}
 				catch 
@@ -277,24 +275,23 @@ namespace Lorlerix.Common.WindowsControl
 					// Index of the last child added; grandchildren attach to it, so it advances
 					// only when a child is actually added.
 					int First=-1;
-					if (BoolGetAllChildrenNode(path))return TN;
+					if (IsFilteredFolder(path))return TN;
 					string[] strChilds=Directory.GetDirectories(path);
 					for (int i=0;i<strChilds.Length;i++)
 					{
 						
-						string strdirs=strChilds[i].ToString();
+						string strdirs=strChilds[i];
 						string strChildu=PathToText(strdirs);
 						try
 						{
-							if( !BoolGetAllChildrenNode(strChildu)) //我增加了过滤系统文件夹
+							if( !IsFilteredFolder(strChildu)) //我增加了过滤系统文件夹
 							{
 								TreeNode TNChild= new TreeNode();
-								TNChild.Tag=strChilds[i].ToString();
-								TNChild.Text=PathToText(strChilds[i].ToString());
+								TNChild.Tag=strChilds[i];
+								TNChild.Text=PathToText(strChilds[i]);
 								TN.Nodes.Add(TNChild);
 								First=First+1;
-								TreeNode TNGrandChild= new TreeNode();
-								if( BoolGetAllChildrenNode(TNChild.Text)==false)//我增加了过滤系统文件夹如果不是，循环孩子
+								if( IsFilteredFolder(TNChild.Text)==false)//我增加了过滤系统文件夹如果不是，循环孩子
 								{
 									// If this listing throws, the child stays without
 									// grandchildren and First already points at it, so indices
@@ -305,14 +302,14 @@ namespace Lorlerix.Common.WindowsControl
 										try
 										{
 											
-											 string strGdirs=strGChilds[j].ToString();
+											 string strGdirs=strGChilds[j];
 											 string strGChildu=PathToText(strGdirs);
-											 if (BoolGetAllChildrenNode(strGChildu)==false) //我增加了过滤系统文件夹
+											 if (IsFilteredFolder(strGChildu)==false) //我增加了过滤系统文件夹
 											 {
 											 
 												 TreeNode TNGChild= new TreeNode();
-												 TNGChild.Tag=strGChilds[j].ToString();
-												 TNGChild.Text=PathToText(strGChilds[j].ToString());
+												 TNGChild.Tag=strGChilds[j];
+												 TNGChild.Text=PathToText(strGChilds[j]);
 												 TN.Nodes[First].Nodes.Add(TNGChild);
 											 }
 										}
@@ -352,7 +349,7 @@ namespace Lorlerix.Common.WindowsControl
 		/// <summary>
 		/// Whole-string, case-insensitive comparison; no partial or path matching.
 		/// </summary>
-		private bool BoolGetAllChildrenNode(string path)
+		private bool IsFilteredFolder(string path)
 		{
 			bool Returnvalue=false;
 			for (int i=0;i<FilterStrings.Length;i++)
@@ -457,10 +454,10 @@ namespace Lorlerix.Common.WindowsControl
 		#region 事件里的代码
 		enum FolderIconType
 		{
-			Drive=(int)5,
-			MyDocumment=(int)4,
-			Computer=(int)3,
-			DeskTop=(int)2
+			Drive=5,
+			MyDocumment=4,
+			Computer=3,
+			DeskTop=2
 		}
 		private void tvwFolder_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
