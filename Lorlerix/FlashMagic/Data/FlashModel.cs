@@ -234,7 +234,7 @@ namespace Lorlerix.FlashMagic.Data
             }
             else if (LocalPath == "<")
             {
-                GetFlashItemFromIeCatch();
+                GetFlashItemFromIeCache();
             }
             else if (LocalPath == "|")
             {
@@ -262,7 +262,7 @@ namespace Lorlerix.FlashMagic.Data
         /// <summary>
         /// 从IE缓存中获取swf 并将所有的FlashItem装入集合
         /// </summary>
-        public void GetFlashItemFromIeCatch()
+        public void GetFlashItemFromIeCache()
         {
             //得到flash item
             IECacheCapture myCacheCapture = new IECacheCapture();

@@ -60,7 +60,7 @@ namespace Lorlerix.FlashMagic.Definition
 		/// <summary>
 		/// 从Ie缓存中获取Flash
 		/// </summary>
-		void GetFlashItemFromIeCatch();
+		void GetFlashItemFromIeCache();
 		/// <summary>
 		/// 从本地路径中获取Flash
 		/// </summary>

@@ -140,7 +140,7 @@ namespace Lorlerix.FlashMagic.IECache
     /// </summary>
     /// <param name="time"></param>
     /// <returns></returns>
-    private string FILETIMEtoDataTime(System.Runtime.InteropServices.FILETIME time)
+    private string FILETIMEtoDateTime(System.Runtime.InteropServices.FILETIME time)
     {
         //实例化链接  
         IntPtr ft = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(System.Runtime.InteropServices.FILETIME)));
@@ -155,7 +155,7 @@ namespace Lorlerix.FlashMagic.IECache
         // Fields are joined with dots and have no zero padding, so month 5 and minute 3 come out
         // as "5" and "3", not "05" and "03".
         return st.wYear.ToString() + "." + st.wMonth.ToString() + "." + st.wDay.ToString() + "." + st.wHour.ToString() + "." + st.wMinute.ToString() + "." + st.wSecond.ToString();
-    }//end FILETIMEtoDataTime
+    }//end FILETIMEtoDateTime
         #endregion
 
     /// <summary>
@@ -202,16 +202,16 @@ namespace Lorlerix.FlashMagic.IECache
         //从指针还原指定类型的结构体
         try
         {
-            INTERNET_CACHE_ENTRY_INFO gg = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer,typeof(INTERNET_CACHE_ENTRY_INFO));
+            INTERNET_CACHE_ENTRY_INFO entry = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer,typeof(INTERNET_CACHE_ENTRY_INFO));
             
             // Each decoding of the plain string is tried in turn, and the first result containing
             // "Temporary Internet Files" is kept; if none matches, the Unicode read at the end is
             // returned.
-            FileName =Marshal.PtrToStringAuto(gg.lpszLocalFileName);
+            FileName =Marshal.PtrToStringAuto(entry.lpszLocalFileName);
             if(FileName.IndexOf("Temporary Internet Files")==-1)      
-                FileName =Marshal.PtrToStringAnsi(gg.lpszLocalFileName);
+                FileName =Marshal.PtrToStringAnsi(entry.lpszLocalFileName);
             if(FileName.IndexOf("Temporary Internet Files")==-1)
-                FileName =    Marshal.PtrToStringUni(gg.lpszLocalFileName);
+                FileName =    Marshal.PtrToStringUni(entry.lpszLocalFileName);
         }
         catch (Exception er)
         {
@@ -253,27 +253,27 @@ namespace Lorlerix.FlashMagic.IECache
         for (; ; )
         {
             // The time strings are computed for every entry, including entries that are not kept.
-            INTERNET_CACHE_ENTRY_INFO gg = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
-            string LastModifiedTime = this.FILETIMEtoDataTime(gg.LastModifiedTime);
-            string ExpireTime = this.FILETIMEtoDataTime(gg.ExpireTime);
-            string LastAccessTime = this.FILETIMEtoDataTime(gg.LastAccessTime);
-            string LastSyncTime = this.FILETIMEtoDataTime(gg.LastSyncTime);
+            INTERNET_CACHE_ENTRY_INFO entry = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
+            string LastModifiedTime = this.FILETIMEtoDateTime(entry.LastModifiedTime);
+            string ExpireTime = this.FILETIMEtoDateTime(entry.ExpireTime);
+            string LastAccessTime = this.FILETIMEtoDateTime(entry.LastAccessTime);
+            string LastSyncTime = this.FILETIMEtoDateTime(entry.LastSyncTime);
 
             try
             {
                 // The extension is lower-cased first, so ".SWF" also matches.
-                if (Path.GetExtension(Marshal.PtrToStringAuto(gg.lpszLocalFileName)).ToLower() == ".swf")
+                if (Path.GetExtension(Marshal.PtrToStringAuto(entry.lpszLocalFileName)).ToLower() == ".swf")
                 {
                     IECacheItem item = new IECacheItem();
-                    item.SourceUrlName = Marshal.PtrToStringAuto(gg.lpszSourceUrlName);
+                    item.SourceUrlName = Marshal.PtrToStringAuto(entry.lpszSourceUrlName);
 
                     // The query string is dropped, so "a.swf?v=2" becomes "a.swf".
                     if (item.SourceUrlName.IndexOf("?") != -1)
                         item.SourceUrlName = item.SourceUrlName.Substring(0, item.SourceUrlName.IndexOf("?"));
 
-                    item.LocalFileName = Marshal.PtrToStringAuto(gg.lpszLocalFileName);//取得当前流在Internet临时文件目录中的路径+TMP的临时名
-                    item.HeaderInfo = Marshal.PtrToStringAuto(gg.lpHeaderInfo);
-                    item.FileExtension = Marshal.PtrToStringAuto(gg.lpszFileExtension);
+                    item.LocalFileName = Marshal.PtrToStringAuto(entry.lpszLocalFileName);//取得当前流在Internet临时文件目录中的路径+TMP的临时名
+                    item.HeaderInfo = Marshal.PtrToStringAuto(entry.lpHeaderInfo);
+                    item.FileExtension = Marshal.PtrToStringAuto(entry.lpszFileExtension);
                     // Entries that throw while being read are skipped by the empty catch, and
                     // enumeration carries on.
                     IECollection.Add(item);

@@ -30,8 +30,7 @@ namespace Lorlerix.FlashMagic.Common.Unit
 			{
 				XmlSerializer xs=new XmlSerializer(typeof(FlashMagicConfig));
 				// Returns object, so callers must cast the result to FlashMagicConfig.
-				object obj=xs.Deserialize(fs);	
-				return obj;
+				return xs.Deserialize(fs);
 			}
 			finally
 			{
