@@ -44,31 +44,29 @@ namespace Lorlerix.Common.Unit
 		/// <returns></returns>
 		public int GetNBit(byte[] b,int i,int j)
 		{
-			int num1 = this.GetArray(i);
-			int num2 = this.GetBit(i);
-			int num5 = this.GetArray(j);
-			int num6 = this.GetBit(j);
+			int byteIndex = this.GetArray(i);
+			int bitIndex = this.GetBit(i);
 			//各BYTE的总BIT数
-			int num7=j-i+1;
+			int bitsLeft=j-i+1;
 			int m =0;
 			//由前一BYTE的不足位开始
-			while(num7!=0)
+			while(bitsLeft!=0)
 			{
 				//取得一BIT的二进制值
-				int B1=this.GetOneBit(b[num1],num2);
-				// Weights the bit by 2^(num7-1); the first bit read gets the highest weight.
-				int j1=this.OToD(B1,num7);
+				int B1=this.GetOneBit(b[byteIndex],bitIndex);
+				// Weights the bit by 2^(bitsLeft-1); the first bit read gets the highest weight.
+				int j1=this.OToD(B1,bitsLeft);
 				//和前面的BIT相加
 				m=m+j1;
-				num2--;
-				if(num2<0)
+				bitIndex--;
+				if(bitIndex<0)
 				{
 					//在一个BYTE中完成一个的字段
-					num1++;
+					byteIndex++;
 					//得到下一个BYTE的BIT
-					num2=7;
+					bitIndex=7;
 				}
-				num7--;
+				bitsLeft--;
 			}
 			return m;
 		}

@@ -296,7 +296,7 @@ namespace Lorlerix.Common.Unit
 		{
 			int Count = 0;
 			// Counts only whole ".." segments, so "..x" does not count.
-			string[] equote = Url.Split(System.Convert.ToChar("/"));
+			string[] equote = Url.Split('/');
 			foreach(string equoteItem in equote)
 			{
 				if(equoteItem == "..")

@@ -109,23 +109,23 @@ namespace Lorlerix.Common.WindowsControl
 		{
 			this.BeginUpdate();
 
-			ListViewItem item1;
+			ListViewItem listItem;
 			if ( mModel.SyncADData)
 			{
 				int i = 0;
 				for (i = 0; i <= 5; i++)
 				{
-					item1 = Items.Add(mModel.ADItems[i].Name);
-					item1.ImageIndex = 1;
-					item1.Tag = mModel.ADItems[i].Url;
-					item1.Group = Groups[0];
+					listItem = Items.Add(mModel.ADItems[i].Name);
+					listItem.ImageIndex = 1;
+					listItem.Tag = mModel.ADItems[i].Url;
+					listItem.Group = Groups[0];
 				}
 			}
 			else
 			{
-				item1  = Items.Add("数据读取中...");
-				item1.ImageIndex = 1;
-				item1.Group = Groups[0];
+				listItem  = Items.Add("数据读取中...");
+				listItem.ImageIndex = 1;
+				listItem.Group = Groups[0];
 			}
 			this.EndUpdate();
 		}
@@ -142,16 +142,16 @@ namespace Lorlerix.Common.WindowsControl
 		{
 			this.BeginUpdate();
 			Items.Clear();
-			ListViewItem item1;
+			ListViewItem listItem;
 			// Download threads remove finished items from the "|" list under this lock.
 			lock (mModel.FlashItems)
 			foreach (FlashItem item in mModel.FlashItems)
 			{
-				item1 = Items.Add(item.Name);
-				item1.ImageIndex = 0;
-				item1.Tag = item;
-				item1.Checked = item.IsSelected;
-				item1.Group = Groups[1];
+				listItem = Items.Add(item.Name);
+				listItem.ImageIndex = 0;
+				listItem.Tag = item;
+				listItem.Checked = item.IsSelected;
+				listItem.Group = Groups[1];
 			}
 			this.EndUpdate();
 			if (Groups[1].Items.Count > 0)
